@@ -77,8 +77,7 @@ public class Move : MonoBehaviour
         if (Daca == true)
         {
         Ball.position = punct.position;
-        // All four components are zero here, which is not the identity rotation.
-        transform.rotation = new Quaternion(0, 0, 0, 0);
+        transform.rotation = Quaternion.identity;
         Buton.SetActive(false);
         Daca1 = 1;
         Daca = false;

@@ -24,8 +24,7 @@ public class ScoreText : MonoBehaviour
     void Update()
     {
         T1.GetComponent<TMP_Text>().text = "Opponents score: " + PlayerPrefs.GetFloat("J1");
-        // Shows T22 before it is refreshed below, so the player's score lags one frame behind.
-        T2.GetComponent<TMP_Text>().text = "Your score: " + T22;
+        T2.GetComponent<TMP_Text>().text = "Your score: " + PlayerPrefs.GetFloat("J2");
         T11 = PlayerPrefs.GetFloat("J1");
         T22 = PlayerPrefs.GetFloat("J2");
         // Exact equality to 11, so a score that somehow passes 11 never ends the match.

@@ -63,6 +63,7 @@ public class JobTests : PrefsTest
         var ball = host.Find("Ball").transform;
         Assert.Equal(new Vector3(0, 1, -9), ball.position);
         Assert.False(Shown(host, "ServePanel"));
+        Assert.Equal(Quaternion.identity, host.Find("Player").transform.rotation);
 
         host.Do("touch Ball Out");
         host.Do("click Serve");
@@ -126,7 +127,8 @@ public class JobTests : PrefsTest
     [Fact]
     public void ScoreboardAndMatchEnd()
     {
-        var host = Run("click Play");
+        var host = Run("click Play", "bounce Ball TableTheirs", "touch Ball Out");
+        Assert.Equal(("Opponents score: 0", "Your score: 1"), (Text(host, "OpponentScore"), Text(host, "YourScore")));
         PlayerPrefs.SetFloat("J2", 10);
         host.Do("bounce Ball TableTheirs");
         host.Do("touch Ball Out");
