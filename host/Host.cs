@@ -116,7 +116,6 @@ public class Host
         foreach (var o in objects)
         {
             var line = $"{o.name} {(o.activeInHierarchy ? "shown" : "hidden")} at {o.transform.position}";
-            if (o.transform.rotation != Quaternion.identity) line += " turned " + o.transform.rotation;
             if (o.GetComponent<TMP_Text>() is { } text) line += $" \"{text.text}\"";
             if (o.GetComponent<Rigidbody>() is { } body) line += $" velocity {body.velocity} gravity {(body.useGravity ? "on" : "off")}";
             if (o.GetComponent<AudioSource>() is { } sound) line += $" sounds {sound.timesPlayed}";

@@ -112,7 +112,6 @@ namespace UnityEngine
     public record struct Quaternion(float x, float y, float z, float w)
     {
         public static Quaternion identity => new Quaternion(0, 0, 0, 1);
-        public override string ToString() => FormattableString.Invariant($"({x}, {y}, {z}, {w})");
     }
 
     public static class Random
