@@ -136,8 +136,6 @@ public class Host
         return o;
     }
 
-    static T Add<T>(GameObject o) where T : Component, new() => o.AddComponent<T>();
-
     GameObject Control(string name, Action<string> press, GameObject parent = null)
     {
         var o = Make(name, parent: parent);
@@ -149,14 +147,14 @@ public class Host
     T Button<T>(string name, Action<T, string> press) where T : Component, new()
     {
         T script = null;
-        return script = Add<T>(Control(name, value => press(script, value)));
+        return script = Control(name, value => press(script, value)).AddComponent<T>();
     }
 
-    TMP_Text Text(string name) => Add<TMP_Text>(Make(name));
+    TMP_Text Text(string name) => Make(name).AddComponent<TMP_Text>();
 
     void SceneButton(string name, string scene) => Button<ButtonActions>(name, (b, _) => b.Schimba()).Nume = scene;
 
-    void Start() => Add<Scene>(Make("Redirect")).Nume = "Menu";
+    void Start() => Make("Redirect").AddComponent<Scene>().Nume = "Menu";
 
     void Menu()
     {
@@ -164,15 +162,15 @@ public class Host
         SceneButton("Settings", "Settings");
         SceneButton("Career", "Career");
         Button<ButtonActions>("Quit", (b, _) => b.Iesi());
-        Add<SEcret1>(Make("Clicks"));
+        Make("Clicks").AddComponent<SEcret1>();
         Button<Secret2>("Secret", (s, _) => s.SCH());
         foreach (var key in new[] { "C1", "C2", "C3" }) Choice(key + "+", key + "-", key);
-        Add<Secret4>(Make("Lock"));
-        Add<Planta>(Make("Garden")).G1 = Make("Plant", shown: false);
+        Make("Lock").AddComponent<Secret4>();
+        Make("Garden").AddComponent<Planta>().G1 = Make("Plant", shown: false);
         var defaults = Make("Defaults");
         foreach (var (key, value) in new[] { ("spd", 6.5f), ("Pal", 1f), ("Bal", 1f) })
         {
-            var op = Add<DefaultOp>(defaults);
+            var op = defaults.AddComponent<DefaultOp>();
             op.OP = key;
             op.Num = value;
         }
@@ -194,20 +192,20 @@ public class Host
             level.Nume = "spd";
             level.Numar = speed;
         }
-        var labels = Add<DifficultyText>(Make("Difficulty"));
+        var labels = Make("Difficulty").AddComponent<DifficultyText>();
         labels.O1 = Make("EasyLabel");
         labels.O2 = Make("MediumLabel");
         labels.O3 = Make("HardLabel");
         Choice("Paddle+", "Paddle-", "Pal");
         Choice("Ball+", "Ball-", "Bal");
-        Add<Ver>(Make("PaddleSkin"));
-        Add<Rezultat>(Make("Chest")).G1 = Make("Prize", shown: false);
+        Make("PaddleSkin").AddComponent<Ver>();
+        Make("Chest").AddComponent<Rezultat>().G1 = Make("Prize", shown: false);
         SceneButton("Back", "Menu");
     }
 
     void Career()
     {
-        var stats = Add<CareerStats>(Make("Stats"));
+        var stats = Make("Stats").AddComponent<CareerStats>();
         stats.T1 = Text("Matches");
         stats.T2 = Text("Loses");
         stats.T3 = Text("Wins");
@@ -220,21 +218,21 @@ public class Host
         var opponent = Make("Opponent", "J2", new Vector3(0, 0, 10));
         var ball = Make("Ball", "Ball");
         var panel = Make("ServePanel");
-        var move = Add<Move>(player);
+        var move = player.AddComponent<Move>();
         (move.speed, move.Misca, move.force, move.UpForce, move.offsetValue, move.Daca) = (0.5f, 8, 10, 3, 1, true);
-        (move.Oponent, move.Ball, move.Buton, move.Ad) = (opponent.transform, ball.transform, panel, Add<AudioSource>(player));
+        (move.Oponent, move.Ball, move.Buton, move.Ad) = (opponent.transform, ball.transform, panel, player.AddComponent<AudioSource>());
         move.punct = Make("YourServePoint", position: new Vector3(0, 1, -9)).transform;
-        var op = Add<Oponent>(opponent);
+        var op = opponent.AddComponent<Oponent>();
         (op.force, op.UpForce, op.offsetValue, op.Daca) = (10, 3, 1, true);
-        (op.Oponent1, op.Ball, op.Buton, op.Ad) = (player.transform, ball.transform, panel, Add<AudioSource>(opponent));
+        (op.Oponent1, op.Ball, op.Buton, op.Ad) = (player.transform, ball.transform, panel, opponent.AddComponent<AudioSource>());
         op.punct = Make("TheirServePoint", position: new Vector3(0, 1, 9)).transform;
-        var score = Add<ScoreSistem>(ball);
+        var score = ball.AddComponent<ScoreSistem>();
         (score.Score1, score.Score2, score.Buton, score.Me) = ("J1", "J2", panel, ball);
-        (score.rb, score.Ad) = (Add<Rigidbody>(ball), Add<AudioSource>(ball));
+        (score.rb, score.Ad) = (ball.AddComponent<Rigidbody>(), ball.AddComponent<AudioSource>());
         foreach (var (name, tag) in new[] { ("TableYours", "M1"), ("TableTheirs", "M2"), ("Out", "Out"), ("Floor", "F"), ("Block", "BLK") }) Make(name, tag);
         Control("Left", _ => move.Left());
         Control("Right", _ => move.Right());
-        var board = Add<ScoreText>(Make("Scoreboard"));
+        var board = Make("Scoreboard").AddComponent<ScoreText>();
         (board.T1, board.T2, board.WinLose) = (Text("OpponentScore"), Text("YourScore"), Text("Result"));
         SceneButton("Menu", "Menu");
         board.Buton = Find("Menu");
@@ -242,7 +240,7 @@ public class Host
         board.Buton1 = panel;
         board.S1 = Control("Serve", _ => move.Serve(), panel);
         board.S2 = Control("TheirServe", _ => op.Serve(), panel);
-        Add<Activate>(board.gameObject).G1 = Make("Net", shown: false);
-        Add<INVAct>(board.gameObject).G1 = Make("Cursor");
+        board.gameObject.AddComponent<Activate>().G1 = Make("Net", shown: false);
+        board.gameObject.AddComponent<INVAct>().G1 = Make("Cursor");
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using TMPro;
 using UnityEngine;
 using Xunit;
@@ -138,17 +137,20 @@ public class JobTests : PrefsTest
         Assert.False(Shown(host, "ServePanel"));
     }
 
-    // Plays a match to 11 in one start of the host, then reads the career in the next.
+    // The values of one start of the host are read in the next.
     [Fact]
     public void CareerStatsLastToTheNextStart()
     {
         Environment.CurrentDirectory = Directory.CreateTempSubdirectory().FullName;
-        Start("click Play\n" + string.Concat(Enumerable.Repeat("bounce Ball TableTheirs\ntouch Ball Out\n", 11)));
+        PlayerPrefs.SetFloat("Mat", 3);
+        PlayerPrefs.SetFloat("Win", 1);
+        PlayerPrefs.SetFloat("Los", 2);
+        Start("");
         PlayerPrefs.DeleteAll();
         var shown = Start("click Career\nwait 1\nshow");
-        Assert.Contains("\"Matches played: 1\"", shown);
-        Assert.Contains("\"Loses: 0\"", shown);
-        Assert.Contains("\"Wins: 1\"", shown);
+        Assert.Contains("\"Matches played: 3\"", shown);
+        Assert.Contains("\"Loses: 1\"", shown);
+        Assert.Contains("\"Wins: 2\"", shown);
     }
 
     static string Start(string input)

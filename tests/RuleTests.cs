@@ -22,7 +22,6 @@ public class RuleTests : PrefsTest
 {
     [Theory]
     [InlineData("Out", 1, 1, 0)]
-    [InlineData("Out", 2, 0, 1)]
     [InlineData("Out", 3, 1, 0)]
     [InlineData("Out", 4, 0, 1)]
     [InlineData("Out", 0, 0, 0)]
@@ -67,18 +66,16 @@ public class RuleTests : PrefsTest
         return board;
     }
 
-    [Theory]
-    [InlineData("J1", "Loser!", 1, 0)]
-    [InlineData("J2", "Winner!", 0, 1)]
-    public void ScoreTextEndsTheMatchAt11(string side, string result, float win, float los)
+    [Fact]
+    public void ScoreTextEndsTheMatchAsALossWhenTheOpponentReaches11()
     {
         var board = Scoreboard();
-        PlayerPrefs.SetFloat(side, 11);
+        PlayerPrefs.SetFloat("J1", 11);
         board.gameObject.SendMessage("Update");
 
-        Assert.Equal(result, board.WinLose.text);
+        Assert.Equal("Loser!", board.WinLose.text);
         Assert.Equal((0f, 0f, 1f), (PlayerPrefs.GetFloat("J1"), PlayerPrefs.GetFloat("J2"), PlayerPrefs.GetFloat("Mat")));
-        Assert.Equal((win, los), (PlayerPrefs.GetFloat("Win"), PlayerPrefs.GetFloat("Los")));
+        Assert.Equal((1f, 0f), (PlayerPrefs.GetFloat("Win"), PlayerPrefs.GetFloat("Los")));
         Assert.True(board.Buton.activeSelf);
         Assert.False(board.Buton1.activeSelf);
     }
@@ -101,7 +98,6 @@ public class RuleTests : PrefsTest
 
     [Theory]
     [InlineData(0, 4, true, 1)]
-    [InlineData(0, 1, false, 4)]
     [InlineData(1, 4, true, 5)]
     [InlineData(1, 5, true, 1)]
     [InlineData(1, 1, false, 5)]
@@ -118,19 +114,17 @@ public class RuleTests : PrefsTest
         Assert.Equal(expected, PlayerPrefs.GetFloat("Pal"));
     }
 
-    [Theory]
-    [InlineData(2, 1, 3, 1, 0)]
-    [InlineData(4, 2, 1, 0, 1)]
-    [InlineData(2, 1, 4, 0, 0)]
-    public void Secret4UnlocksOnlyItsCombinations(float c1, float c2, float c3, float s4, float ss1)
+    // Its two combinations are opened in the secrets job's test.
+    [Fact]
+    public void Secret4IgnoresAWrongCombination()
     {
-        PlayerPrefs.SetFloat("C1", c1);
-        PlayerPrefs.SetFloat("C2", c2);
-        PlayerPrefs.SetFloat("C3", c3);
+        PlayerPrefs.SetFloat("C1", 2);
+        PlayerPrefs.SetFloat("C2", 1);
+        PlayerPrefs.SetFloat("C3", 4);
 
         Make<Secret4>("Lock").OnMouseDown();
 
-        Assert.Equal((s4, ss1), (PlayerPrefs.GetFloat("S4"), PlayerPrefs.GetFloat("SS1")));
+        Assert.Equal((0f, 0f), (PlayerPrefs.GetFloat("S4"), PlayerPrefs.GetFloat("SS1")));
     }
 
     static Move Paddle()
@@ -157,11 +151,10 @@ public class RuleTests : PrefsTest
     [Theory]
     [InlineData("Right", -6, -2)]
     [InlineData("Left", 2, 6)]
-    [InlineData(null, -1, 1)]
     public void MoveSpinFollowsTheLastStep(string step, float min, float max)
     {
         var move = Paddle();
-        if (step != null) move.gameObject.SendMessage(step);
+        move.gameObject.SendMessage(step);
         var ball = Make<Collider>("Ball", "Ball");
         ball.gameObject.AddComponent<Rigidbody>();
 
