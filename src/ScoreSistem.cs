@@ -133,7 +133,7 @@ public class ScoreSistem : MonoBehaviour
         }
         if (collision.gameObject.tag == "M1" && Caz == 1)
         {
-            PlayerPrefs.SetFloat(Score2, PlayerPrefs.GetFloat(Score2) + 1);
+            PlayerPrefs.SetFloat(Score1, PlayerPrefs.GetFloat(Score1) + 1);
             Buton.SetActive(true);
             rb.velocity = new Vector3(0, 0, 0);
             this.gameObject.transform.position = new Vector3(0, 0, 0);

@@ -121,6 +121,10 @@ public class JobTests : PrefsTest
         Assert.False(ball.GetComponent<Rigidbody>().useGravity);
         Assert.True(Shown(host, "ServePanel"));
         Assert.Equal(1, ball.GetComponent<AudioSource>().timesPlayed);
+        // Two bounces on your side give the opponent the point, as on theirs they give it to you.
+        host.Do("bounce Ball TableYours");
+        host.Do("touch Ball TableYours");
+        Assert.Equal((1f, 1f), (Pref("J1"), Pref("J2")));
     }
 
     [Fact]

@@ -28,7 +28,6 @@ public class RuleTests : PrefsTest
     [InlineData("F", 3, 1, 0)]
     [InlineData("F", 4, 0, 1)]
     [InlineData("M1", 3, 0, 1)]
-    [InlineData("M1", 1, 0, 1)]
     [InlineData("M2", 2, 0, 1)]
     [InlineData("M2", 4, 1, 0)]
     public void ScoreSistemGivesThePointOfItsTableAndResetsTheBall(string tag, float caz, float j1, float j2)
