@@ -17,9 +17,9 @@ public class CareerStats : MonoBehaviour
     {
         // Values are read again every frame, so changes to these preference keys show without
         // reloading the scene.
-        T1.GetComponent<TMP_Text>().text = "Matches played: " + PlayerPrefs.GetFloat("Mat");
+        T1.text = "Matches played: " + PlayerPrefs.GetFloat("Mat");
         // The "Win" key is shown under the Loses label, and "Los" under Wins.
-        T2.GetComponent<TMP_Text>().text = "Loses: " + PlayerPrefs.GetFloat("Win");
-        T3.GetComponent<TMP_Text>().text = "Wins: " + PlayerPrefs.GetFloat("Los");
+        T2.text = "Loses: " + PlayerPrefs.GetFloat("Win");
+        T3.text = "Wins: " + PlayerPrefs.GetFloat("Los");
     }
 }

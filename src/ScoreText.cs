@@ -23,8 +23,8 @@ public class ScoreText : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        T1.GetComponent<TMP_Text>().text = "Opponents score: " + PlayerPrefs.GetFloat("J1");
-        T2.GetComponent<TMP_Text>().text = "Your score: " + PlayerPrefs.GetFloat("J2");
+        T1.text = "Opponents score: " + PlayerPrefs.GetFloat("J1");
+        T2.text = "Your score: " + PlayerPrefs.GetFloat("J2");
         T11 = PlayerPrefs.GetFloat("J1");
         T22 = PlayerPrefs.GetFloat("J2");
         // Exact equality to 11, so a score that somehow passes 11 never ends the match.
@@ -32,7 +32,7 @@ public class ScoreText : MonoBehaviour
         {
             Buton.SetActive(true);
             Buton1.SetActive(false);
-            WinLose.GetComponent<TMP_Text>().text = "Loser!";
+            WinLose.text = "Loser!";
             PlayerPrefs.SetFloat("J1", 0);
             PlayerPrefs.SetFloat("J2", 0);
             PlayerPrefs.SetFloat("Mat", PlayerPrefs.GetFloat("Mat") + 1);
@@ -65,7 +65,7 @@ public class ScoreText : MonoBehaviour
         {
             Buton.SetActive(true);
             Buton1.SetActive(false);
-            WinLose.GetComponent<TMP_Text>().text = "Winner!";
+            WinLose.text = "Winner!";
             PlayerPrefs.SetFloat("J1", 0);
             PlayerPrefs.SetFloat("J2", 0);
             PlayerPrefs.SetFloat("Mat", PlayerPrefs.GetFloat("Mat") + 1);
