@@ -104,9 +104,9 @@ public class Move : MonoBehaviour
                 // offsetValue.
                 Offset = Random.Range(offsetValue, -offsetValue);
             }
-        Vector3 force1 = Oponent.position - this.transform.position;
+        Vector3 direction = Oponent.position - this.transform.position;
         // Aims the ball at the opponent, then adds sideways spin and lift.
-        other.GetComponent<Rigidbody>().velocity = force1.normalized * force + new Vector3(Offset, UpForce, 0);
+        other.GetComponent<Rigidbody>().velocity = direction.normalized * force + new Vector3(Offset, UpForce, 0);
         }
     }
 }

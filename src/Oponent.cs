@@ -57,8 +57,8 @@ public class Oponent : MonoBehaviour
             // Reversed bounds still pick a value between -offsetValue and offsetValue.
             Offset = Random.Range(offsetValue, -offsetValue);
             Ad.Play();
-            Vector3 force1 = Oponent1.position - this.transform.position;
-            other.GetComponent<Rigidbody>().velocity = force1.normalized * force + new Vector3(Offset, UpForce, 0);
+            Vector3 direction = Oponent1.position - this.transform.position;
+            other.GetComponent<Rigidbody>().velocity = direction.normalized * force + new Vector3(Offset, UpForce, 0);
         }
     }
 
