@@ -57,8 +57,8 @@ public class ScoreSistem : MonoBehaviour
             // them.
             PlayerPrefs.SetFloat(Score1, PlayerPrefs.GetFloat(Score1) + 1);
             Buton.SetActive(true);
-            rb.velocity = new Vector3(0, 0, 0);
-            this.gameObject.transform.position = new Vector3(0, 0, 0);
+            rb.velocity = Vector3.zero;
+            this.gameObject.transform.position = Vector3.zero;
             Caz = 0;
             rb.useGravity = false;
         }
@@ -66,8 +66,8 @@ public class ScoreSistem : MonoBehaviour
         {
             PlayerPrefs.SetFloat(Score2, PlayerPrefs.GetFloat(Score2) + 1);
             Buton.SetActive(true);
-            rb.velocity = new Vector3(0, 0, 0);
-            this.gameObject.transform.position = new Vector3(0, 0, 0);
+            rb.velocity = Vector3.zero;
+            this.gameObject.transform.position = Vector3.zero;
             Caz = 0;
             rb.useGravity = false;
         }
@@ -75,8 +75,8 @@ public class ScoreSistem : MonoBehaviour
         {
             PlayerPrefs.SetFloat(Score1, PlayerPrefs.GetFloat(Score1) + 1);
             Buton.SetActive(true);
-            rb.velocity = new Vector3(0, 0, 0);
-            this.gameObject.transform.position = new Vector3(0, 0, 0);
+            rb.velocity = Vector3.zero;
+            this.gameObject.transform.position = Vector3.zero;
             Caz = 0;
             rb.useGravity = false;
         }
@@ -84,8 +84,8 @@ public class ScoreSistem : MonoBehaviour
         {
             PlayerPrefs.SetFloat(Score2, PlayerPrefs.GetFloat(Score2) + 1);
             Buton.SetActive(true);
-            rb.velocity = new Vector3(0, 0, 0);
-            this.gameObject.transform.position = new Vector3(0, 0, 0);
+            rb.velocity = Vector3.zero;
+            this.gameObject.transform.position = Vector3.zero;
             Caz = 0;
             rb.useGravity = false;
         }
@@ -94,8 +94,8 @@ public class ScoreSistem : MonoBehaviour
         if (collision.gameObject.tag == "Out" )
         {
             Buton.SetActive(true);
-            rb.velocity = new Vector3(0, 0, 0);
-            this.gameObject.transform.position = new Vector3(0, 0, 0);
+            rb.velocity = Vector3.zero;
+            this.gameObject.transform.position = Vector3.zero;
             Caz = 0;
             rb.useGravity = false;
         }
@@ -106,8 +106,8 @@ public class ScoreSistem : MonoBehaviour
         {
             PlayerPrefs.SetFloat(Score1, PlayerPrefs.GetFloat(Score1) + 1);
             Buton.SetActive(true);
-            rb.velocity = new Vector3(0, 0, 0);
-            this.gameObject.transform.position = new Vector3(0, 0, 0);
+            rb.velocity = Vector3.zero;
+            this.gameObject.transform.position = Vector3.zero;
             Caz = 0;
             rb.useGravity = false;
         }
@@ -115,8 +115,8 @@ public class ScoreSistem : MonoBehaviour
         {
             PlayerPrefs.SetFloat(Score2, PlayerPrefs.GetFloat(Score2) + 1);
             Buton.SetActive(true);
-            rb.velocity = new Vector3(0, 0, 0);
-            this.gameObject.transform.position = new Vector3(0, 0, 0);
+            rb.velocity = Vector3.zero;
+            this.gameObject.transform.position = Vector3.zero;
             Caz = 0;
             rb.useGravity = false;
         }
@@ -126,8 +126,8 @@ public class ScoreSistem : MonoBehaviour
         {
             PlayerPrefs.SetFloat(Score2, PlayerPrefs.GetFloat(Score2) + 1);
             Buton.SetActive(true);
-            rb.velocity = new Vector3(0, 0, 0);
-            this.gameObject.transform.position = new Vector3(0, 0, 0);
+            rb.velocity = Vector3.zero;
+            this.gameObject.transform.position = Vector3.zero;
             Caz = 0;
             rb.useGravity = false;
         }
@@ -135,8 +135,8 @@ public class ScoreSistem : MonoBehaviour
         {
             PlayerPrefs.SetFloat(Score1, PlayerPrefs.GetFloat(Score1) + 1);
             Buton.SetActive(true);
-            rb.velocity = new Vector3(0, 0, 0);
-            this.gameObject.transform.position = new Vector3(0, 0, 0);
+            rb.velocity = Vector3.zero;
+            this.gameObject.transform.position = Vector3.zero;
             Caz = 0;
             rb.useGravity = false;
         }
@@ -144,8 +144,8 @@ public class ScoreSistem : MonoBehaviour
         {
             PlayerPrefs.SetFloat(Score2, PlayerPrefs.GetFloat(Score2) + 1);
             Buton.SetActive(true);
-            rb.velocity = new Vector3(0, 0, 0);
-            this.gameObject.transform.position = new Vector3(0, 0, 0);
+            rb.velocity = Vector3.zero;
+            this.gameObject.transform.position = Vector3.zero;
             Caz = 0;
             rb.useGravity = false;
         }
@@ -153,8 +153,8 @@ public class ScoreSistem : MonoBehaviour
         {
             PlayerPrefs.SetFloat(Score1, PlayerPrefs.GetFloat(Score1) + 1);
             Buton.SetActive(true);
-            rb.velocity = new Vector3(0, 0, 0);
-            this.gameObject.transform.position = new Vector3(0, 0, 0);
+            rb.velocity = Vector3.zero;
+            this.gameObject.transform.position = Vector3.zero;
             Caz = 0;
             rb.useGravity = false;
         }

@@ -91,10 +91,11 @@ namespace UnityEngine
 
     public record struct Vector3(float x, float y, float z)
     {
+        public static Vector3 zero => new Vector3(0, 0, 0);
         public static Vector3 right => new Vector3(1, 0, 0);
         public static Vector3 forward => new Vector3(0, 0, 1);
         public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
-        public Vector3 normalized => magnitude > 1e-5f ? this * (1 / magnitude) : new Vector3();
+        public Vector3 normalized => magnitude > 1e-5f ? this * (1 / magnitude) : Vector3.zero;
 
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);

@@ -66,7 +66,7 @@ public class JobTests : PrefsTest
 
         host.Do("touch Ball Out");
         host.Do("click Serve");
-        Assert.Equal(new Vector3(), ball.position);
+        Assert.Equal(Vector3.zero, ball.position);
 
         var opponent = host.Find("Opponent").transform;
         var before = opponent.position.z;
@@ -117,7 +117,7 @@ public class JobTests : PrefsTest
         var host = Run("click Play", "click Serve", "touch Player Ball", "bounce Ball TableTheirs", "touch Ball Out");
         var ball = host.Find("Ball");
         Assert.Equal((0f, 1f), (Pref("J1"), Pref("J2")));
-        Assert.Equal((new Vector3(), new Vector3()), (ball.transform.position, ball.GetComponent<Rigidbody>().velocity));
+        Assert.Equal((Vector3.zero, Vector3.zero), (ball.transform.position, ball.GetComponent<Rigidbody>().velocity));
         Assert.False(ball.GetComponent<Rigidbody>().useGravity);
         Assert.True(Shown(host, "ServePanel"));
         Assert.Equal(1, ball.GetComponent<AudioSource>().timesPlayed);

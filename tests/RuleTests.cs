@@ -46,7 +46,7 @@ public class RuleTests : PrefsTest
         Assert.Equal((j1, j2), (PlayerPrefs.GetFloat("J1"), PlayerPrefs.GetFloat("J2")));
         Assert.Equal(0, score.Caz);
         Assert.True(score.Buton.activeSelf);
-        Assert.Equal((new Vector3(), new Vector3()), (score.rb.velocity, score.transform.position));
+        Assert.Equal((Vector3.zero, Vector3.zero), (score.rb.velocity, score.transform.position));
         Assert.False(score.rb.useGravity);
     }
 
