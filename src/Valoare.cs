@@ -17,7 +17,7 @@ public class Valoare : MonoBehaviour
         {
             if (PlayerPrefs.GetFloat(Nume) >= 6f)
             {
-                // Wraps past the top, e.g. 5 plus one while locked becomes 1.
+                // Wraps past the top, e.g. 5 plus one while unlocked becomes 1.
                 PlayerPrefs.SetFloat(Nume, 1);
             }
             if (PlayerPrefs.GetFloat(Nume) <= 0f)
